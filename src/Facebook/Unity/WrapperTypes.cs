@@ -100,6 +100,13 @@ namespace Facebook.Unity
   }
 
   /// <summary>
+  /// App invite result.
+  /// </summary>
+  public interface IAppInviteResult : IResult
+  {
+  }
+
+  /// <summary>
   /// App request result.
   /// </summary>
   public interface IAppRequestResult : IResult

@@ -1,0 +1,9 @@
+public class Caliber
+{
+	public string name;
+
+	public string getString()
+	{
+		return name;
+	}
+}

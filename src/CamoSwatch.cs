@@ -1,0 +1,4 @@
+public class CamoSwatch
+{
+	public string name;
+}

@@ -1,0 +1,4 @@
+public class Category
+{
+	public string name;
+}

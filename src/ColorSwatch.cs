@@ -1,0 +1,4 @@
+public class ColorSwatch
+{
+	public string name;
+}

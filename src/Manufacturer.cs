@@ -1,0 +1,5 @@
+public class Manufacturer
+{
+	public string name;
+	public int id;
+}
