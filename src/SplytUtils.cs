@@ -187,8 +187,8 @@ public class SplytUtils : MonoBehaviour
 	{
 		Transaction trans = Splyt.Instrumentation.Transaction(eventName);
 		
-		// Every event is tagged "Android", whatever Application.platform reports.
-		properties.Add("DevicePlatform", "Android");
+		// Every event is tagged with the platform the game runs on.
+		properties.Add("DevicePlatform", Application.platform.ToString());
 		
 		// If Splyt returns no transaction, the event is dropped without notice.
 		if (trans != null)

@@ -46,7 +46,7 @@ public class SplytUtilsTests
 
 	private void Sent(string name, string properties)
 	{
-		Assert.Contains("-test " + name + " beginAndEnd success {" + properties + ", DevicePlatform=Android}", Log);
+		Assert.Contains("-test " + name + " beginAndEnd success {" + properties + ", DevicePlatform=" + Application.platform + "}", Log);
 	}
 
 	private int Count(string text)
@@ -277,6 +277,6 @@ public class SplytUtilsTests
 		SplytUtils.Init();
 		SplytUtils.UpgradePurchased("Pro");
 
-		Assert.Contains("UpgradePurchased setProperties {upgradeName=Pro, DevicePlatform=Android}", Log);
+		Assert.Contains("UpgradePurchased setProperties {upgradeName=Pro, DevicePlatform=" + Application.platform + "}", Log);
 	}
 }
