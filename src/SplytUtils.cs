@@ -31,7 +31,7 @@ public class SplytUtils : MonoBehaviour
 	/// </summary>
 	static NotificationListener localNotificationListener;
 	static Callback initializationCallback;
-	static Callback initializationCallback2;
+	static Callback registerUserCallback;
 
 	private void Awake()
 	{
@@ -92,7 +92,7 @@ public class SplytUtils : MonoBehaviour
 			                                                }, 
 			                                                null);
 			
-			initializationCallback2 = delegate(Splyt.Error registerError) 
+			registerUserCallback = delegate(Splyt.Error registerError) 
 			{ 
 				if (registerError == Splyt.Error.Success) 
 				{
@@ -104,7 +104,7 @@ public class SplytUtils : MonoBehaviour
 				}
 			};
 			
-			Core.registerUser(userInfo, initializationCallback2);
+			Core.registerUser(userInfo, registerUserCallback);
 		}; 
 		
 		Core.init(initParams, initializationCallback);
